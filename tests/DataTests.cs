@@ -1,0 +1,61 @@
+using System;
+using System.IO;
+using NTRCompiler;
+using Xunit;
+
+// Data is static shared state, so its tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace NTRCompiler.Tests
+{
+    public class DataTests
+    {
+        private static string NewTempDir()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "ntr-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        [Fact]
+        public void UrlsJoinIdAndFollowPageNumber()
+        {
+            Data.SelectedGameId = 7;
+            Data.GateSharkUrlId = 9;
+            Data.PageNumber = 1;
+            Assert.Equal("http://127.0.0.1:8765/game?id=7&page=1", Data.GameUrl);
+            Data.PageNumber = 2;
+            Assert.Equal("http://127.0.0.1:8765/game?id=7&page=2", Data.GameUrl);
+            Assert.Equal("http://127.0.0.1:8765/game?id=9&page=2", Data.GateSharkUrl);
+        }
+
+        [Fact]
+        public void CreatePluginDirMakesNestedFolderOnce()
+        {
+            Data.PluginDir = Path.Combine(NewTempDir(), "NTR", "plugin");
+            Data.CreatePluginDir();
+            Assert.True(Directory.Exists(Data.PluginDir));
+            Data.CreatePluginDir();
+            Assert.True(Directory.Exists(Data.PluginDir));
+        }
+
+        [Fact]
+        public void CopyCopiesTreeAndOverwrites()
+        {
+            var source = NewTempDir();
+            var target = Path.Combine(NewTempDir(), "out");
+            Directory.CreateDirectory(Path.Combine(source, "sub"));
+            File.WriteAllText(Path.Combine(source, "sub", "a.txt"), "one");
+            Data.Copy(source, target);
+            Assert.Equal("one", File.ReadAllText(Path.Combine(target, "sub", "a.txt")));
+
+            File.WriteAllText(Path.Combine(source, "sub", "a.txt"), "two");
+            Data.Copy(source, target);
+            Assert.Equal("two", File.ReadAllText(Path.Combine(target, "sub", "a.txt")));
+
+            var empty = Path.Combine(NewTempDir(), "empty");
+            Data.Copy(NewTempDir(), empty);
+            Assert.True(Directory.Exists(empty));
+        }
+    }
+}

@@ -69,7 +69,7 @@ namespace NTRCompiler
         /// gives "(USA)". A title shorter than five characters has no match and gives an empty
         /// string.
         /// </summary>
-        public static string Region(string title) => Regex.Match(title, @"(.{5})\s*$").ToString();
+        public static string Region(string title) => Regex.Match(title, @"(.{5})\s*$").Groups[1].Value;
         public static string GameName { get; set; }
         public static string GameId { get; set; }
 

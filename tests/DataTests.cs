@@ -30,6 +30,13 @@ namespace NTRCompiler.Tests
         }
 
         [Fact]
+        public void RegionDropsTrailingSpaceAndNeedsFiveCharacters()
+        {
+            Assert.Equal("(USA)", Data.Region("Some Game (USA) "));
+            Assert.Equal("", Data.Region("abc"));
+        }
+
+        [Fact]
         public void CreatePluginDirMakesNestedFolderOnce()
         {
             Data.PluginDir = Path.Combine(NewTempDir(), "NTR", "plugin");

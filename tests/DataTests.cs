@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using HtmlAgilityPack;
 using NTRCompiler;
 using Xunit;
 
@@ -34,6 +35,37 @@ namespace NTRCompiler.Tests
         {
             Assert.Equal("(USA)", Data.Region("Some Game (USA) "));
             Assert.Equal("", Data.Region("abc"));
+        }
+
+        // These two read the stand-in site in stubs/, which the test command starts.
+        [Fact]
+        public void CheckForCheatsIsTrueOnlyWhereACheatIs()
+        {
+            Data.GateSharkUrlId = 1;
+            Data.PageNumber = 1;
+            Data.CheatNo = 2;
+            Assert.True(Data.CheckForCheats);
+            Data.CheatNo = 5;
+            Assert.False(Data.CheckForCheats);
+            Data.GateSharkUrlId = 99;
+            Data.CheatNo = 2;
+            Assert.False(Data.CheckForCheats);
+        }
+
+        [Fact]
+        public void QueriesReadGameDetailsAndSecondCheat()
+        {
+            Data.SelectedGameId = 1;
+            Data.PageNumber = 1;
+            Data.CheatNo = 3;
+            var doc = new HtmlWeb().Load(Data.GameUrl).DocumentNode;
+            string Read(string node) => doc.SelectSingleNode(node).InnerText.Trim();
+            Assert.Equal("Alpha Quest", Read(Data.NodeGameName));
+            Assert.Equal("(USA)", Data.Region(Read(Data.NodeGameNameLoc)));
+            Assert.Equal("1", Read(Data.NodeGameId));
+            Assert.Equal("CTR-P-AQSE", Read(Data.NodeGameSerial));
+            Assert.Equal("Cheat 2", Read(Data.NodeTwo));
+            Assert.StartsWith("D3000000", Read(Data.NodeOne));
         }
 
         [Fact]

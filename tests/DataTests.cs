@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using HtmlAgilityPack;
-using NTRCompiler;
 using Xunit;
 
 // Data is static shared state, so its tests run one at a time.
@@ -61,7 +60,7 @@ namespace NTRCompiler.Tests
             var doc = new HtmlWeb().Load(Data.GameUrl).DocumentNode;
             string Read(string node) => doc.SelectSingleNode(node).InnerText.Trim();
             Assert.Equal("Alpha Quest", Read(Data.NodeGameName));
-            Assert.Equal("(USA)", Data.Region(Read(Data.NodeGameNameLoc)));
+            Assert.Equal("Alpha Quest (USA)", Read(Data.NodeGameNameLoc));
             Assert.Equal("1", Read(Data.NodeGameId));
             Assert.Equal("CTR-P-AQSE", Read(Data.NodeGameSerial));
             Assert.Equal("Cheat 2", Read(Data.NodeTwo));

@@ -14,13 +14,13 @@ namespace NTRCompiler
         /// <summary>
         /// The arguments are assigned in order: id, name, serial, region, title id.
         /// </summary>
-        public Game(int gi, string gm, string gs, string gr, string ti)
+        public Game(int gameId, string gameName, string gameSerial, string gameRegion, string titleId)
         {
-            GameId = gi;
-            GameName = gm;
-            GameSerial = gs;
-            GameRegion = gr;
-            GameTitleId = ti;
+            GameId = gameId;
+            GameName = gameName;
+            GameSerial = gameSerial;
+            GameRegion = gameRegion;
+            GameTitleId = titleId;
         }
     }
 }

@@ -90,8 +90,7 @@ namespace NTRCompiler
                 {
                     // Uses GateSharkUrlId rather than SelectedGameId, together with the current
                     // PageNumber and CheatNo.
-                    var gsUrl = Resources.Pre_URL + GateSharkUrlId + Resources.Post_URL + PageNumber;
-                    var doc = new HtmlWeb().Load(gsUrl);
+                    var doc = new HtmlWeb().Load(GateSharkUrl);
 
                     var cheats = doc.DocumentNode.SelectNodes(NodeOne);
 

@@ -96,7 +96,7 @@ namespace NTRCompiler
 
                     // SelectNodes returns null when nothing matches, so indexing it throws and the
                     // getter returns false. A failed download ends in the same catch.
-                    var cheatNames = cheats[0].InnerText;
+                    var cheatCode = cheats[0].InnerText;
 
                     return true;
                 }

@@ -24,7 +24,7 @@ namespace NTRCompiler
         public static int CheatCount = 1;
         public static int CheatNo = 2;
 
-        private static string Cheatno => CheatNo.ToString();
+        private static string CheatNoText => CheatNo.ToString();
         private static string _prenode = "//*[@id=\"main\"]/div[";
 
         public static int PageNumber = 1;
@@ -56,8 +56,8 @@ namespace NTRCompiler
 
         public static List<string> Cheats = new List<string>();
 
-        public static string NodeOne => _prenode + Cheatno + "]/div/textarea";
-        public static string NodeTwo => _prenode + Cheatno + "]/h4/a";
+        public static string NodeOne => _prenode + CheatNoText + "]/div/textarea";
+        public static string NodeTwo => _prenode + CheatNoText + "]/h4/a";
         public static string NodeGameNameLoc => "//*[@id=\"navpath\"]/a[3]";
         public static string NodeGameName => "//*[@id=\"ar3ds-gamedisplay\"]/tbody/tr[1]/td/div[2]/strong[1]";
         public static string NodeGameId => "//*[@id=\"ar3ds-gamedisplay\"]/tbody/tr[1]/td/div[2]/text()[5]";
